@@ -34,7 +34,12 @@ public class DataService  {
 		}
 		var dbPath = filepath;
 		#endif
+		// A database file that is not there yet is created here and seeded; an existing one is kept.
+		bool isNewDatabase = !File.Exists(dbPath);
 		_connection  = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
+		if (isNewDatabase) {
+			new BasePlay().CreateDatabase(this);
+		}
 	}
 	public void CreateDB(){
 		_connection.CreateTable<Room>();

@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh install for each test: a new data folder, the game's static state as a new process has
+/// it, and the first start through the host's scenes.
+/// </summary>
+public abstract class Game : IDisposable
+{
+	protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "messy-room-test-" + Guid.NewGuid().ToString("N"));
+
+	protected Game()
+	{
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataDir);
+		Engine.Echo = false;
+		ResetStatics();
+	}
+
+	static Dictionary<FieldInfo, object> initial;
+
+	/// <summary>
+	/// Every static field of the game back to what a new process has: the values taken before any
+	/// test ran, lists and arrays copied, and the database opened again in the current data folder.
+	/// </summary>
+	protected static void ResetStatics()
+	{
+		initial ??= typeof(Common).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+		foreach (var (f, v) in initial)
+			f.SetValue(null, v is DataService ? new DataService("i.db") : v is IList list && v.GetType().IsGenericType
+				? Activator.CreateInstance(v.GetType(), list) : v is Array a ? a.Clone() : v);
+	}
+
+	/// <summary>A start of the game as the host makes it, from the first scene.</summary>
+	protected void Start()
+	{
+		Player.Start();
+		Assert.Equal("TitleScene", Engine.CurrentScene);
+	}
+
+	protected void Tap(string name) => Assert.True(Player.Tap(name), name + " cannot be tapped in " + Engine.CurrentScene);
+
+	protected void NoErrors() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		try { Directory.Delete(dataDir, true); } catch (IOException) { }
+	}
+}
