@@ -277,7 +277,7 @@ namespace UnityEngine
 				map[c] = k;
 			}
 			foreach (var child in src.transform.children.ToList())
-				CloneTree(child.gameObject, map).transform.parent = go.transform;
+				CloneTree(child.gameObject, map).transform.Attach(go.transform);
 			return go;
 		}
 
@@ -419,11 +419,16 @@ namespace UnityEngine
 			get => parentField;
 			set
 			{
-				parentField?.children.Remove(this);
-				parentField = value;
-				value?.children.Add(this);
+				Attach(value);
 				if (go != null && !go.destroyed && value != null) Engine.Refresh(go);
 			}
+		}
+
+		internal void Attach(Transform value)
+		{
+			parentField?.children.Remove(this);
+			parentField = value;
+			value?.children.Add(this);
 		}
 
 		public Vector3 position
