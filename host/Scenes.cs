@@ -42,6 +42,7 @@ public static partial class Scenes
 		sound.AddComponent<ControlSound>();
 		Build.Script<ControlLoading>("ControlLoading").firstLoading = true;
 		Build.Script<FixFps>("FixFps");
+		Build.Script<DontDestroyScript>("DontDestroy");
 		Build.FillAll();
 	}
 

@@ -25,6 +25,16 @@ public static partial class Scenes
 		title.dialogAppNotInstalled = Build.Blank("dialogAppNotInstalled", title.transform);
 		title.textAppNotInstalled = Build.Blank("textAppNotInstalled", title.dialogAppNotInstalled.transform).GetComponent<TextMesh>();
 		debug.gameObject.SetActive(false);
+
+		// The ad scripts that no code places: the i-mobile and SMAAD banners, the SMAAD
+		// interstitial, and the layout helpers.
+		Build.Script<ImobileAdBanner>("ImobileAdBanner");
+		Build.Script<GmoAdBanner>("GmoAdBanner").gameObject.AddComponent<SpriteRenderer>();
+		Build.Script<GmoAdInterstitial>("GmoAdInterstitial");
+		Build.Script<SmaADMediaSampleScript>("SmaADMediaSample");
+		Build.Script<ExistingDBScript>("ExistingDB");
+		Build.Script<ScaleScreen>("Background");
+		Build.Script<ScaleScript>("ScaleButton");
 		Build.FillAll();
 	}
 }
