@@ -18,22 +18,16 @@ public class TutorialTests : Game
 		"objGiuongEffect", "objGiuongEffect",                                                 // the ready bed twice
 	};
 
-	/// <summary>From the title's Play to the harvest button: the speech box is there after its 10 s slide.</summary>
-	void PlayToHarvest()
-	{
-		Start();
-		Tap("buttonPlay");
-		Assert.Equal("TutorialScene", Engine.CurrentScene);
-		Player.Wait(11f);
-		foreach (var name in Chain) Tap(name);
-	}
-
 	/// <summary>Job 7 (TutorialScene): the harvest gives mould 1 a weight from the normal table and opens ResultScene.</summary>
 	[Fact]
 	public void TutorialHarvestsMouldOneAndOpensResult()
 	{
-		Random.InitState(3);
-		PlayToHarvest();
+		Random.InitState(3); // rolls index 2: 36, a weight that a table of other steps would not give
+		Start();
+		Tap("buttonPlay");
+		Assert.Equal("TutorialScene", Engine.CurrentScene);
+		Player.Wait(11f); // the speech box slides in for 10 s
+		foreach (var name in Chain) Tap(name);
 		Tap("btnThuHoach");
 		Player.Wait(3f);
 		Assert.Equal("ResultScene", Engine.CurrentScene);
