@@ -173,8 +173,8 @@ public class ControlColectionMushroom : MonoBehaviour
                 percentHuyChuong = (int)((kl - 30) * 100 / 27.0f);
             else if(kl >= 50 && kl <= 95 && bac == 2)
                 percentHuyChuong = (int)((kl - 50) * 100 / 45.0f);
-            else if (kl >= 150 && kl <= 240 && bac == 3)
-                percentHuyChuong = (int)((kl - 150) * 100 / 90.0f);
+            else if (kl >= 150 && kl <= 285 && bac == 3)
+                percentHuyChuong = (int)((kl - 150) * 100 / 135.0f);
             else if (kl >= 300 && kl <= 480 && bac == 4)
                 percentHuyChuong = (int)((kl - 300) * 100 / 180.0f);
 
