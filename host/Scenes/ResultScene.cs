@@ -83,6 +83,7 @@ public static partial class Scenes
 		// The interstitial before the next scene, the helpers the results use, money and level texts.
 		Build.Script<ImobileAdInterstitial>("ImobileAdInterstitial");
 		Build.Script<BasePlay>("BasePlay");
+		Build.Script<ControlUpLevel>("ControlUpLevel");
 		Texts(ui.transform);
 		Build.FillAll();
 	}
