@@ -72,11 +72,12 @@ namespace DG.Tweening
 	public static class DOTween
 	{
 		internal static readonly List<Tween> tweens = new List<Tween>();
-		static bool hooked;
 
 		internal static Tweener Add(Transform target, float duration, Action begin, Action<float> apply)
 		{
-			if (!hooked) { hooked = true; Engine.Ticked += Update; }
+			// Hooked again on each add: Engine.Reset (a new start) drops every Ticked handler.
+			Engine.Ticked -= Update;
+			Engine.Ticked += Update;
 			var t = new Tweener { target = target, duration = duration, begin = begin, apply = apply };
 			tweens.Add(t);
 			return t;
@@ -98,7 +99,7 @@ namespace DG.Tweening
 			int n = tweens.Count;
 			foreach (var t in tweens) t.killed = true;
 			tweens.Clear();
-			if (destroy) { hooked = false; Engine.Ticked -= Update; }
+			if (destroy) Engine.Ticked -= Update;
 			return n;
 		}
 	}
