@@ -72,6 +72,7 @@ public static partial class Scenes
 		Rows(dialog, "roomItem");
 		Rows(useHoTro, "hoTroItem");
 		useHoTro.listBorder = Hidden(Build.Blanks("border", 10, useHoTro.objContent.transform));
+		useHoTro.listVectorBorder = Layout(useHoTro.listBorder, 0f);
 		useHoTro.objDialogItemHotro = hoTro.gameObject;
 		hoTro.objEffectItemHoTro = effect.gameObject;
 		hoTro.listObjectEnable = new List<GameObject> { Build.Blank("btnOK", hoTro.transform), Build.Blank("btnCancel", hoTro.transform) };
@@ -84,6 +85,10 @@ public static partial class Scenes
 		thuThap.listTextTime = Hidden(Build.Blanks("thuThapTime", 10, thuThap.objContent.transform));
 		thuThap.listCheckMark = Hidden(Build.Blanks("thuThapCheck", 10, thuThap.objContent.transform));
 		thuThap.listItemUp = Hidden(Build.Blanks("thuThapUp", 10, thuThap.objContent.transform));
+		thuThap.listVectorName = Layout(thuThap.listTextItem, -1f);
+		thuThap.listVectorTime = Layout(thuThap.listTextTime, 1f);
+		thuThap.listVectorCheckMark = Layout(thuThap.listCheckMark, -2f);
+		thuThap.listVectorItemUp = Layout(thuThap.listItemUp, -2.3f);
 		foreach (var room in rooms)
 		{
 			room.objBtnThuThap = dialog.objBtnThuThap;
@@ -177,6 +182,14 @@ public static partial class Scenes
 		return list;
 	}
 
+	/// <summary>Rows one under another in the dialog's content; the stored positions that OnEnable puts them back to.</summary>
+	static List<Vector3> Layout(List<GameObject> rows, float x)
+	{
+		var at = rows.Select((r, i) => new Vector3(x, 0.9f - 0.6f * i, 0f)).ToList();
+		for (int i = 0; i < rows.Count; i++) rows[i].transform.localPosition = at[i];
+		return at;
+	}
+
 	/// <summary>A dialog's ten rows of name, time, check mark and "up" marker, hidden until filled.</summary>
 	static void Rows(ControlDialog d, string prefix)
 	{
@@ -185,5 +198,9 @@ public static partial class Scenes
 		d.listThoGianItemDialog = Hidden(Build.Blanks(prefix + "Time", 10, d.objContent.transform));
 		d.listCheckMark = Hidden(Build.Blanks(prefix + "Check", 10, d.objContent.transform));
 		d.listThongBaoUp = Hidden(Build.Blanks(prefix + "Up", 10, d.objContent.transform));
+		d.listVectorName = Layout(d.listItemDialog, -1f);
+		d.listVectorTime = Layout(d.listThoGianItemDialog, 1f);
+		d.listTransFromUp = Layout(d.listThongBaoUp, -2.3f);
+		d.listVectorCheckMark = Layout(d.listCheckMark, -2f);
 	}
 }
