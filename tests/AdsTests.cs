@@ -10,6 +10,7 @@ public class AdsTests : Game
 	{
 		Start();
 		PlayerPrefs.SetInt("CGCPBTutorial", 1);
+		CoinRows();
 		Engine.Reset();
 		ResetStatics();
 		Start();

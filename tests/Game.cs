@@ -47,6 +47,15 @@ public abstract class Game : IDisposable
 		Assert.Equal("TitleScene", Engine.CurrentScene);
 	}
 
+	/// <summary>
+	/// The coin spots' rows as PlayScene's tutorial writes them (ControlPickMoneyDaily.LanDauVaoChoi):
+	/// a player past the tutorial has them, and a test that skips it writes them.
+	/// </summary>
+	protected static void CoinRows()
+	{
+		for (int i = 1; i <= 5; i++) Common.ds.CreateCoin(i, DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), 0);
+	}
+
 	protected void Tap(string name) => Assert.True(Player.Tap(name), name + " cannot be tapped in " + Engine.CurrentScene);
 
 	protected void NoErrors() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));

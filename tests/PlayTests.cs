@@ -16,8 +16,7 @@ public abstract class PlayGame : Game
 	{
 		Start();
 		PlayerPrefs.SetInt("CGCPBTutorial", 1);
-		// The coin spots' rows, as PlayScene's tutorial writes them (ControlPickMoneyDaily.LanDauVaoChoi).
-		for (int i = 1; i <= 5; i++) Common.ds.CreateCoin(i, DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), 0);
+		CoinRows();
 		Tap("buttonPlay");
 		Assert.Equal("PlayScene", Engine.CurrentScene);
 		if (!takeBonus) return;

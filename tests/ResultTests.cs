@@ -202,6 +202,7 @@ public class ResultTests : Game
 	public void FailedHarvestPaysPerItemAndLeadsBackToTheRoom()
 	{
 		Start();
+		CoinRows();
 		Harvest(3);
 		Open("ResultScene");
 		Assert.True(Shows("textCoinThatBai: しかし300汚金見つけた"));

@@ -28,6 +28,7 @@ public class TitleTests : Game
 		NoErrors();
 
 		PlayerPrefs.SetInt("CGCPBTutorial", 1);
+		CoinRows();
 		Restart();
 		Tap("buttonPlay");
 		Assert.Equal("PlayScene", Engine.CurrentScene);
