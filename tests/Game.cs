@@ -56,6 +56,9 @@ public abstract class Game : IDisposable
 		for (int i = 1; i <= 5; i++) Common.ds.CreateCoin(i, DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), 0);
 	}
 
+	protected static GameObject Obj(string name) => Engine.Objects.First(o => o.name == name);
+	protected static string Text(string name) => Obj(name).GetComponent<TextMesh>().text;
+
 	protected void Tap(string name) => Assert.True(Player.Tap(name), name + " cannot be tapped in " + Engine.CurrentScene);
 
 	protected void NoErrors() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));

@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>PlayScene after the tutorial, reached from the title as a player does.</summary>
 public abstract class PlayGame : Game
 {
-	protected static GameObject Obj(string name) => Engine.Objects.First(o => o.name == name);
-	protected static string Text(string name) => Obj(name).GetComponent<TextMesh>().text;
 	protected static NuoiMoc[] Rows(int room) => Common.ds.GetNuoiMoc(room).ToArray();
 	protected static DateTime Date(string s) => DateTime.Parse(s);
 

@@ -21,7 +21,6 @@ public class StoreTests : Game
 		Assert.Equal(expected, PlayerPrefs.GetInt("CGCPBMoney"));
 	}
 
-	static string Text(string name) => Engine.Objects.First(o => o.name == name).GetComponent<TextMesh>().text;
 
 	/// <summary>Job 19: a goods item, above-level slots locked; OK takes the total, adds the count, finish leads to PlayScene.</summary>
 	[Fact]
