@@ -84,15 +84,7 @@ public class EasyTouch : MonoBehaviour
 		Raise(On_TouchUp, g, "On_TouchUp");
 	}
 
-	public static void DoubleTap(GameObject picked) =>
-		Raise(On_DoubleTap, At(picked, new Vector2(Screen.width / 2f, Screen.height / 2f)), "On_DoubleTap");
 
-	/// <summary>A finger on an object moves by a screen offset: drag start, then drag.</summary>
-	public static void Drag(GameObject picked, Vector2 from, Vector2 to)
-	{
-		Raise(On_DragStart, At(picked, from), "On_DragStart");
-		Raise(On_Drag, At(picked, to), "On_Drag");
-	}
 
 	/// <summary>A finger moves across the screen from one point to another with no object under it.</summary>
 	public static void SwipeStep(Vector2 at, SwipeDirection direction, int phase)

@@ -65,7 +65,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear();
 			pendingScene = null; pendingLoad = null; keysDown.Clear(); keysUp.Clear(); posted.Clear();
 			Output.Clear(); Errors.Clear(); Ticked = null;
-			Time.time = 0f; Time.deltaTime = 0f; Time.timeScale = 1f; Time.frameCount = 0;
+			Time.time = 0f; Time.deltaTime = 0f; Time.timeScale = 1f;
 			CurrentScene = string.Empty;
 			PlayerPrefs.cache = null;
 		}
@@ -92,11 +92,8 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Start, Update, invokes, coroutines, tweens, then destroys and loads.</summary>
 		public static void Step(float dt)
 		{
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += dt;
-			Time.frameCount++;
 			foreach (var a in posted.ToList())
 			{
 				posted.Remove(a);
@@ -437,12 +434,7 @@ namespace UnityEngine
 			set => localPosition = parentField == null ? value : value - parentField.position;
 		}
 
-		public Quaternion rotation { get => localRotation; set => localRotation = value; }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 eulerAngles { get => localEulerAngles; set => localEulerAngles = value; }
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
-		public void SetParent(Transform p) => parent = p;
 
 		public Transform Find(string path)
 		{
@@ -471,7 +463,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour && go != null) Engine.Refresh(go);
 			}
 		}
-		public bool isActiveAndEnabled => enabled && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -507,8 +498,6 @@ namespace UnityEngine
 			foreach (var c in Engine.coroutines.Where(c => ReferenceEquals(c.owner, this) && c.methodName == methodName)) c.done = true;
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-
 		public void StopAllCoroutines()
 		{
 			foreach (var c in Engine.coroutines.Where(c => ReferenceEquals(c.owner, this))) c.done = true;
@@ -522,7 +511,6 @@ namespace UnityEngine
 
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
-		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => ReferenceEquals(i.owner, this) && i.method == methodName);
 
 		public static void print(object message) => Engine.Log(message?.ToString());
 	}
@@ -591,7 +579,6 @@ namespace UnityEngine
 		public readonly string url;
 		public WWW(string url) { this.url = url; Engine.Log("WWW " + url + ": no network"); }
 		public bool isDone => true;
-		public string error => "no network";
 		public byte[] bytes => new byte[0];
 		public Texture2D texture => new Texture2D(8, 8);
 	}
@@ -600,9 +587,6 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
-		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
 	}
 
@@ -612,7 +596,6 @@ namespace UnityEngine
 		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-		public static float value => (float)rng.NextDouble();
 	}
 
 	public static class Mathf
@@ -641,11 +624,9 @@ namespace UnityEngine
 				return dir;
 			}
 		}
-		public static string loadedLevelName => Engine.CurrentScene;
 		public static void LoadLevel(string name) => Engine.LoadLevel(name);
 		public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadLevelAsync(name);
 		public static void OpenURL(string url) => Engine.Log("OpenURL " + url);
-		public static void Quit() => Engine.Log("Application.Quit");
 	}
 
 	/// <summary>Integer preferences kept in a file under persistentDataPath, so they last between starts.</summary>
@@ -682,7 +663,6 @@ namespace UnityEngine
 			Values[key] = value;
 			Save();
 		}
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save() =>
 			File.WriteAllLines(FilePath, Values.Select(kv => kv.Key + "=" + kv.Value.ToString(CultureInfo.InvariantCulture)));
 	}
@@ -721,7 +701,6 @@ namespace UnityEngine
 	{
 		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
 		public static void StartActivityIndicator() => Engine.Log("Handheld.StartActivityIndicator");
-		public static void StopActivityIndicator() { }
 	}
 
 	/// <summary>
@@ -808,7 +787,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color black => new Color(0, 0, 0);
 		public static Color white => new Color(1, 1, 1);
-		public static Color clear => new Color(0, 0, 0, 0);
 	}
 
 	public struct Color32
@@ -850,14 +828,11 @@ namespace UnityEngine
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
 	public class TextMesh : Component
 	{
 		public string text = string.Empty;
 		public Color color = Color.white;
 		public int fontSize;
-		public TextAnchor anchor;
 	}
 
 	public class Collider2D : Behaviour { }
@@ -871,9 +846,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
 		public void PlayOneShot(AudioClip clip) { }
 	}
 

@@ -10,7 +10,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	public Color color = Color.white;
 
 	public void SetSprite(int newSpriteId) { spriteId = newSpriteId; }
-	public void SetSprite(string spriteName) { spriteId = GetSpriteIdByName(spriteName); }
 
 	public int GetSpriteIdByName(string name)
 	{
@@ -24,7 +23,6 @@ public class tk2dSprite : tk2dBaseSprite { }
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public string playing;
-	public bool Playing => playing != null;
 	public void Play() { playing = playing ?? "default"; }
 	public void Play(string name) { playing = name; }
 	public void Stop() { playing = null; }
