@@ -24,11 +24,11 @@ public static class Build
 	public static T Script<T>(string name, Transform parent = null) where T : Component, new() =>
 		Obj(name, parent).AddComponent<T>();
 
-	/// <summary>A blank object as a placeholder: tappable, with a renderer, text, sprite and animator, and no art.</summary>
-	public static GameObject Blank(string name, Transform parent = null)
+	/// <summary>A blank object as a placeholder: a renderer, text, sprite and animator, no art, and a collider unless it is not tapped.</summary>
+	public static GameObject Blank(string name, Transform parent = null, bool tappable = true)
 	{
 		var go = Obj(name, parent);
-		go.AddComponent<BoxCollider2D>();
+		if (tappable) go.AddComponent<BoxCollider2D>();
 		go.AddComponent<MeshRenderer>();
 		go.AddComponent<TextMesh>();
 		go.AddComponent<tk2dSprite>();
@@ -39,9 +39,6 @@ public static class Build
 	/// <summary>Blank placeholders named prefix0, prefix1, ... under a parent.</summary>
 	public static List<GameObject> Blanks(string prefix, int count, Transform parent) =>
 		Enumerable.Range(0, count).Select(i => Blank(prefix + i, parent)).ToList();
-
-	public static List<T> Blanks<T>(string prefix, int count, Transform parent) where T : Component =>
-		Blanks(prefix, count, parent).Select(g => g.GetComponent<T>() ?? (T)g.AddComponent(typeof(T))).ToList();
 
 	/// <summary>
 	/// Fills every serialized field of the scene's game scripts that is still empty: a game script

@@ -32,6 +32,9 @@ public static partial class Scenes
 		return cam;
 	}
 
+	/// <summary>A part that is drawn but not tapped: a blank without a collider.</summary>
+	static GameObject Part(string name, Transform parent) => Build.Blank(name, parent, false);
+
 	/// <summary>The build's first scene: the PlayerPrefs defaults, the sound kept across scenes, then Loading.</summary>
 	static void FirstScene()
 	{

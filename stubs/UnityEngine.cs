@@ -383,13 +383,7 @@ namespace UnityEngine
 				if (Engine.Find(b.GetType(), methodName, 1) != null) Engine.Send(b, methodName, value);
 		}
 
-		public T AddComponent<T>() where T : Component, new()
-		{
-			var c = new T { go = this };
-			components.Add(c);
-			Engine.Added(c);
-			return c;
-		}
+		public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
 	}
 
 	public class Component : Object

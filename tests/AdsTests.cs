@@ -11,9 +11,7 @@ public class AdsTests : Game
 		Start();
 		PlayerPrefs.SetInt("CGCPBTutorial", 1);
 		CoinRows();
-		Engine.Reset();
-		ResetStatics();
-		Start();
+		Restart();
 		var banner = Engine.Objects.First(o => o.name == "GmoAdBanner").transform.Find("banner").gameObject;
 		Assert.False(banner.activeSelf);
 		Player.Wait(11f);

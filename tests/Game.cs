@@ -51,6 +51,14 @@ public abstract class Game : IDisposable
 	/// The coin spots' rows as PlayScene's tutorial writes them (ControlPickMoneyDaily.LanDauVaoChoi):
 	/// a player past the tutorial has them, and a test that skips it writes them.
 	/// </summary>
+	/// <summary>A second start of the game on the same data, as a new process would make it.</summary>
+	protected void Restart()
+	{
+		Engine.Reset();
+		ResetStatics();
+		Start();
+	}
+
 	protected static void CoinRows()
 	{
 		for (int i = 1; i <= 5; i++) Common.ds.CreateCoin(i, DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), 0);

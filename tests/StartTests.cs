@@ -21,9 +21,7 @@ public class StartTests : Game
 
 		PlayerPrefs.SetInt("CGCPBMoney", 700);
 		Common.ds.UpdateSoLuongItem(3, 2);
-		Engine.Reset();
-		ResetStatics();
-		Start();
+		Restart();
 		Assert.Equal(700, Common.money);
 		Assert.Equal(2, Common.ds.GetItem(3).Single().HasItem);
 		Assert.Equal(16, Common.ds.GetAllItem().Count());

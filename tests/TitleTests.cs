@@ -10,13 +10,6 @@ public class TitleTests : Game
 	static float HelpX => Obj("helpContent").transform.position.x;
 	static int SupportItem5 => Common.ds.GetItemSupport(5).Single().HasItem;
 
-	void Restart()
-	{
-		Engine.Reset();
-		ResetStatics();
-		Start();
-	}
-
 	/// <summary>Job 2: Play leads through Loading to the tutorial until it is done, then to PlayScene.</summary>
 	[Fact]
 	public void PlayOpensTutorialFirstThenPlayScene()

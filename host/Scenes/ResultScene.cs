@@ -3,14 +3,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>A prefab part: a blank without a collider (only the parts that the code picks keep one).</summary>
-	static GameObject Part(string name, Transform parent)
-	{
-		var go = Build.Blank(name, parent);
-		Object.DestroyImmediate(go.GetComponent<BoxCollider2D>());
-		return go;
-	}
-
 	/// <summary>The harvest's results: the row of cards (it pages by moving), its dialogs, the video reward and the way on.</summary>
 	static void ResultScene()
 	{

@@ -14,12 +14,10 @@ public static partial class Scenes
 		s.mainCamera = Camera();
 		var root = s.transform;
 
-		// A part that is drawn but not tapped; Build.Blank makes the tapped ones.
+		// A part that is drawn but not tapped, shown or hidden at first; Build.Blank makes the tapped ones.
 		GameObject Part(string name, Transform parent, bool active = true)
 		{
-			var go = Build.Obj(name, parent);
-			go.AddComponent<MeshRenderer>();
-			go.AddComponent<TextMesh>();
+			var go = Build.Blank(name, parent, false);
 			go.SetActive(active);
 			return go;
 		}
