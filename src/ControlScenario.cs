@@ -988,9 +988,9 @@ public class ControlScenario : MonoBehaviour {
 		_mushRoom.Id = 1;
 		_mushRoom.Name = "フワカビ ( 青 )";
 		_mushRoom.Description = "結構見かけるカビ。\n性格は大人しく心優しい。\n皆に愛される天然タイプ。";
-		// The normal group's ten weights; Random.Range with int arguments excludes the upper bound,
-		// so indices 0 to 9 are all reachable.
-		int[] _khoiLuong = Common.listGetKhoiLuongNormal;
+		// Ten weights from 30 to 48 in steps of 2; Random.Range with int arguments excludes the
+		// upper bound, so indices 0 to 9 are all reachable, e.g. index 4 gives 38.
+		int[] _khoiLuong = new int[]{ 30, 32, 34, 36, 38, 40, 42, 44, 46, 48 };
 		_mushRoom.KhoiLuong = _khoiLuong [Random.Range (0, 10)];
 		_mushRoom.SoLuong = 1;
 		Common.ds.UpdateHasNewNam (_mushRoom.Id, 1);

@@ -18,11 +18,10 @@ public class TutorialTests : Game
 		"objGiuongEffect", "objGiuongEffect",                                                 // the ready bed twice
 	};
 
-	/// <summary>Job 7 (TutorialScene): the harvest gives mould 1 a weight from the normal table and opens ResultScene.</summary>
+	/// <summary>Job 7 (TutorialScene): the harvest gives mould 1 a weight from the tutorial's table (30 to 48 in steps of 2) and opens ResultScene.</summary>
 	[Fact]
 	public void TutorialHarvestsMouldOneAndOpensResult()
 	{
-		Random.InitState(3); // rolls index 2: 36, a weight that a table of other steps would not give
 		Start();
 		Tap("buttonPlay");
 		Assert.Equal("TutorialScene", Engine.CurrentScene);
@@ -34,7 +33,7 @@ public class TutorialTests : Game
 
 		var row = Common.ds.GetAllHasMushRoom().Single();
 		Assert.Equal(1, row.IdMushRoom);
-		Assert.Contains(row.KhoiLuong, Common.listGetKhoiLuongNormal);
+		Assert.Contains(row.KhoiLuong, Enumerable.Range(0, 10).Select(i => 30 + 2 * i));
 		var mould = Common.ds.GetAllMushRoomID(1).Single();
 		Assert.Equal((row.KhoiLuong, 1, 1), (mould.KhoiLuong, mould.SoLuong, mould.NewMushRoom));
 		Assert.Equal(1, Common.ds.GetItem(1).Single().Status);
