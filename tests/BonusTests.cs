@@ -81,8 +81,9 @@ public class BonusTests : PlayGame
 		Assert.Equal((0, 0), (Coin(1).Coin, Coin(1).FirstGet));
 		Assert.Null(Player.Find("coin1"));
 		Tap("coin2");
+		Tap("coin5");                           // within coin2's flight: each spot banks its own amount
 		Player.Wait(1f);
-		Assert.Equal(1150, Common.money);       // 9 hours and the first 50 make 500: capped at 450
+		Assert.Equal(1200, Common.money);       // 9 hours and the first 50 make 500: capped at 450; spot 5 its first 50
 		NoErrors();
 	}
 }

@@ -5,9 +5,9 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>
-	/// The flat: five rooms (ids 1-5) on a background, five coin spots, the menu bar with its item
-	/// bar, the room, harvest, planting and support-item dialogs, the login-bonus dialog, the
-	/// tutorial's speech bubble, the flying coin, the debug panel and the nend interstitial.
+	/// The flat: five rooms (ids 1-5) on a background, five coin spots with their flying coins, the
+	/// menu bar with its item bar, the room, harvest, planting and support-item dialogs, the
+	/// login-bonus dialog, the tutorial's speech bubble, the debug panel and the nend interstitial.
 	/// Dialogs start hidden; each dialog field that the code asks for a script is that script's object.
 	/// </summary>
 	static void PlayScene()
@@ -119,14 +119,20 @@ public static partial class Scenes
 		colliderRoom.objMenu = menu.gameObject;
 		colliderRoom.listDialogStore = new List<GameObject> { store.gameObject };
 
-		// Coin spots (CoinBonus rows 1-5) and the flying coin, which sits outside them.
-		var tienBay = Build.Script<ControlTienBayScript>("tienBay");
-		tienBay.textMesh = Build.Blank("textMesh", tienBay.transform).GetComponent<TextMesh>();
-		tienBay.tienBay = Build.Blank("animTienBay", tienBay.transform);
-		tienBay.animator = tienBay.tienBay.GetComponent<tk2dSpriteAnimator>();
+		// Money and level texts.
+		var money = Build.Blank("textMoney");
+		money.AddComponent<ControlText>().txtTextMoney = true;
+		Build.Blank("textLevel").AddComponent<ControlText>().txtTextLevel = true;
+
+		// Coin spots (CoinBonus rows 1-5), each with its own flying coin, which sits outside the spot.
 		var coins = new List<GameObject>();
 		for (int i = 1; i <= 5; i++)
 		{
+			var tienBay = Build.Script<ControlTienBayScript>("tienBay" + i);
+			tienBay.textMesh = Build.Blank("textMesh", tienBay.transform).GetComponent<TextMesh>();
+			tienBay.tienBay = Build.Blank("animTienBay", tienBay.transform);
+			tienBay.animator = tienBay.tienBay.GetComponent<tk2dSpriteAnimator>();
+			tienBay.textMoney = money.GetComponent<TextMesh>();
 			var coin = Build.Blank("coin" + i, background.transform).AddComponent<ControlPickMoneyDaily>();
 			coin.idViTri = coin.idButton = i;
 			coin.tienBay = tienBay.gameObject;
@@ -135,12 +141,6 @@ public static partial class Scenes
 		}
 		colliderRoom.listCoinBonus = coins;
 		colliderRoom.hieuUngTien3 = coins[2];
-
-		// Money and level texts.
-		var money = Build.Blank("textMoney");
-		money.AddComponent<ControlText>().txtTextMoney = true;
-		tienBay.textMoney = money.GetComponent<TextMesh>();
-		Build.Blank("textLevel").AddComponent<ControlText>().txtTextLevel = true;
 
 		// Login bonus dialog and the tutorial's speech bubble.
 		colliderRoom.dialogBonusMoney = Build.Blank("dialogBonusMoney");
