@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// What a player does and sees: taps an object by name, swipes, presses Escape, waits; the screen
-/// is the scene, its visible texts, what can be tapped, money and level.
+/// is the scene, its visible texts, what can be tapped, money, level, sound and the camera's x.
 /// </summary>
 public static class Player
 {
@@ -74,7 +74,8 @@ public static class Player
 
 	public static string Look() =>
 		"scene: " + Engine.CurrentScene + "\n" +
-		"money: " + Common.money + "  level: " + Common.level + " " + Common.str_level + "\n" +
+		"money: " + Common.money + "  level: " + Common.level + " " + Common.str_level +
+		"  sound: " + (ControlSound.soundOff ? "off" : "on") + "  camera x: " + Camera.main.transform.position.x.ToString("0.0") + "\n" +
 		"texts: " + string.Join(" | ", Texts()) + "\n" +
 		"tap: " + string.Join(" ", Tappable());
 
