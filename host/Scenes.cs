@@ -32,8 +32,13 @@ public static partial class Scenes
 		return cam;
 	}
 
-	/// <summary>A part that is drawn but not tapped: a blank without a collider.</summary>
-	static GameObject Part(string name, Transform parent) => Build.Blank(name, parent, false);
+	/// <summary>A part that is drawn but not tapped: a blank without a collider, shown or hidden at first.</summary>
+	static GameObject Part(string name, Transform parent, bool active = true)
+	{
+		var go = Build.Blank(name, parent, false);
+		go.SetActive(active);
+		return go;
+	}
 
 	/// <summary>The build's first scene: the PlayerPrefs defaults, the sound kept across scenes, then Loading.</summary>
 	static void FirstScene()

@@ -9,10 +9,10 @@ using UnityEngine;
 namespace DG.Tweening
 {
 	public delegate void TweenCallback();
-	public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutBack, OutBounce }
-	public enum LoopType { Restart, Yoyo, Incremental }
+	public enum Ease { Linear, InSine, OutQuad, OutBounce }
+	public enum LoopType { Restart, Yoyo }
 	public enum PathType { Linear, CatmullRom }
-	public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+	public enum PathMode { Full3D, Sidescroller2D }
 
 	public class Tween
 	{
@@ -56,7 +56,6 @@ namespace DG.Tweening
 			{
 				case Ease.Linear: return t;
 				case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
-				case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
 				case Ease.OutBounce:
 					if (t < 1 / 2.75f) return 7.5625f * t * t;
 					if (t < 2 / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
@@ -109,7 +108,6 @@ namespace DG.Tweening
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
 		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-		public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			t.loops = loops;
@@ -180,10 +178,9 @@ namespace DG.Tweening
 		}
 	}
 
-	/// <summary>The inspector-made tween component; the scenes give it no animation, so a restart only begins again.</summary>
+	/// <summary>The inspector-made tween component; the scenes give it no animation, so a restart does nothing.</summary>
 	public class DOTweenAnimation : MonoBehaviour
 	{
-		public int restarts;
-		public void DORestart(bool fromHere = false) { restarts++; }
+		public void DORestart(bool fromHere = false) { }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the EasyTouch plugin: turns the host's taps, swipes and drags into its static
+// Stand-in for the EasyTouch plugin: turns the host's taps and swipes into its static
 // gesture events. The picked object is the one the host names; EasyTouch picks only an active
 // object with an enabled 2D collider (CanPick). The finger's screen point is also the mouse point.
 using System;
@@ -23,7 +23,7 @@ public class Gesture
 
 public class EasyTouch : MonoBehaviour
 {
-	public enum SwipeDirection { None, Left, Right, Up, Down, Other }
+	public enum SwipeDirection { None, Left, Right }
 
 	public delegate void TouchStartHandler(Gesture gesture);
 	public delegate void TouchDownHandler(Gesture gesture);
@@ -83,8 +83,6 @@ public class EasyTouch : MonoBehaviour
 		var g = At(picked, screen ?? new Vector2(Screen.width / 2f, Screen.height / 2f));
 		Raise(On_TouchUp, g, "On_TouchUp");
 	}
-
-
 
 	/// <summary>A finger moves across the screen from one point to another with no object under it.</summary>
 	public static void SwipeStep(Vector2 at, SwipeDirection direction, int phase)

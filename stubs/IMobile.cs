@@ -6,9 +6,9 @@ using UnityEngine;
 
 public static class IMobileSdkAdsUnityPlugin
 {
-	public enum AdType { normal, tall, medium, big }
+	public enum AdType { normal }
 	public enum AdAlignPosition { left, center, right }
-	public enum AdValignPosition { top, middle, bottom }
+	public enum AdValignPosition { top, bottom }
 
 	static readonly List<string> observers = new List<string>();
 	static int views;

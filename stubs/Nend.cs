@@ -8,9 +8,9 @@ using NendUnityPlugin.Common;
 namespace NendUnityPlugin.Common
 {
 	public enum NendErrorCode { NO_AD = 3 }
-	public enum NendAdInterstitialStatusCode { SUCCESS, INVALID_RESPONSE_TYPE, FAILED_AD_REQUEST, FAILED_AD_INCOMPLETE, FAILED_AD_DOWNLOAD }
-	public enum NendAdInterstitialShowResult { AD_SHOW_SUCCESS, AD_LOAD_INCOMPLETE, AD_REQUEST_INCOMPLETE, AD_DOWNLOAD_INCOMPLETE, AD_FREQUENCY_NOT_RECHABLE, AD_SHOW_ALREADY, AD_IS_READY, AD_NOT_READY, AD_IS_EMPTY, AD_IS_USELESS, AD_SHOW_FAILED }
-	public enum NendAdInterstitialClickType { DOWNLOAD, CLOSE, OPEN_URL, UNEXECUTED_CLOSE }
+	public enum NendAdInterstitialStatusCode { SUCCESS, INVALID_RESPONSE_TYPE, FAILED_AD_REQUEST, FAILED_AD_DOWNLOAD }
+	public enum NendAdInterstitialShowResult { AD_SHOW_SUCCESS, AD_IS_READY, AD_NOT_READY, AD_IS_EMPTY, AD_IS_USELESS, AD_SHOW_FAILED }
+	public enum NendAdInterstitialClickType { CLOSE = 1, OPEN_URL, UNEXECUTED_CLOSE }
 
 	public class NendAdErrorEventArgs : EventArgs
 	{

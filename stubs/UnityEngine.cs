@@ -324,8 +324,6 @@ namespace UnityEngine
 		static GameObject GameObjectOf(Object o) => o as GameObject ?? ((Component)o).gameObject;
 		public static void Destroy(Object obj) { if (obj) Engine.Destroy(obj); }
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-		public static T FindObjectOfType<T>() where T : Object =>
-			Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).FirstOrDefault();
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -340,7 +338,6 @@ namespace UnityEngine
 		internal bool self = true, persistent, isAsset;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -392,12 +389,11 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public new string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
 		internal Component Copy() => (Component)MemberwiseClone();
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentField;
@@ -440,8 +436,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
 
 	public class Behaviour : Component
@@ -503,7 +497,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			Engine.invokes.Add(new InvokeCall { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
 
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
 
 		public static void print(object message) => Engine.Log(message?.ToString());
@@ -564,7 +557,6 @@ namespace UnityEngine
 		internal string scene;
 		public bool isDone { get; internal set; }
 		public bool allowSceneActivation = true;
-		public float progress => isDone ? 1f : 0.9f;
 	}
 
 	/// <summary>The device has no network here: every request ends at once with an error and a blank texture.</summary>
@@ -573,7 +565,6 @@ namespace UnityEngine
 		public readonly string url;
 		public WWW(string url) { this.url = url; Engine.Log("WWW " + url + ": no network"); }
 		public bool isDone => true;
-		public byte[] bytes => new byte[0];
 		public Texture2D texture => new Texture2D(8, 8);
 	}
 
@@ -589,7 +580,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random();
 		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
 
 	public static class Mathf
@@ -599,14 +589,13 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
-	public enum KeyCode { None, Escape = 27, Space = 32, Return = 13 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Application
 	{
 		/// <summary>The game is built for Android; the stand-in reports that device.</summary>
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static int targetFrameRate = -1;
-		public static string dataPath => AppContext.BaseDirectory;
 		public static string persistentDataPath
 		{
 			get
@@ -689,7 +678,7 @@ namespace UnityEngine
 
 	public static class SystemInfo { public static string deviceModel => "Android stand-in"; }
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum AndroidActivityIndicatorStyle { Small = 2 }
 
 	public static class Handheld
 	{
@@ -731,9 +720,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 one => new Vector2(1, 1);
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator *(Vector2 a, float f) => new Vector2(a.x * f, a.y * f);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public override string ToString() => "(" + x + ", " + y + ")";
@@ -748,10 +734,7 @@ namespace UnityEngine
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
-		public static Vector3 operator *(float f, Vector3 a) => a * f;
-		public static Vector3 operator /(Vector3 a, float f) => new Vector3(a.x / f, a.y / f, a.z / f);
 		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 		public float sqrMagnitude => x * x + y * y + z * z;
@@ -766,7 +749,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles;
 		public static Quaternion identity => new Quaternion();
 		public static Quaternion Euler(Vector3 euler) => new Quaternion { eulerAngles = euler };
-		public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
 	}
 
 	public struct Rect
@@ -844,7 +826,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { }
 	}
 
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1, Color = 2 }
 
 	public class Camera : Behaviour
 	{

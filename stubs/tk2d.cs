@@ -7,7 +7,6 @@ public class tk2dBaseSprite : MonoBehaviour
 {
 	static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
 	public int spriteId;
-	public Color color = Color.white;
 
 	public void SetSprite(int newSpriteId) { spriteId = newSpriteId; }
 
@@ -30,7 +29,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
 public class tk2dCameraResolutionOverride
 {
-	public enum AutoScaleMode { None, StretchToFit, FitWidth, FitHeight, FitVisible, ClosestMultipleOfTwo, Fill, PixelPerfect }
+	public enum AutoScaleMode { FitHeight = 3 }
 	public AutoScaleMode autoScaleMode;
 }
 

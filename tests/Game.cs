@@ -47,10 +47,6 @@ public abstract class Game : IDisposable
 		Assert.Equal("TitleScene", Engine.CurrentScene);
 	}
 
-	/// <summary>
-	/// The coin spots' rows as PlayScene's tutorial writes them (ControlPickMoneyDaily.LanDauVaoChoi):
-	/// a player past the tutorial has them, and a test that skips it writes them.
-	/// </summary>
 	/// <summary>A second start of the game on the same data, as a new process would make it.</summary>
 	protected void Restart()
 	{
@@ -59,6 +55,10 @@ public abstract class Game : IDisposable
 		Start();
 	}
 
+	/// <summary>
+	/// The coin spots' rows as PlayScene's tutorial writes them (ControlPickMoneyDaily.LanDauVaoChoi):
+	/// a player past the tutorial has them, and a test that skips it writes them.
+	/// </summary>
 	protected static void CoinRows()
 	{
 		for (int i = 1; i <= 5; i++) Common.ds.CreateCoin(i, DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), 0);

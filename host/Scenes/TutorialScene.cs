@@ -14,13 +14,7 @@ public static partial class Scenes
 		s.mainCamera = Camera();
 		var root = s.transform;
 
-		// A part that is drawn but not tapped, shown or hidden at first; Build.Blank makes the tapped ones.
-		GameObject Part(string name, Transform parent, bool active = true)
-		{
-			var go = Build.Blank(name, parent, false);
-			go.SetActive(active);
-			return go;
-		}
+		// A step's group is a part hidden at first; Build.Blank makes the tapped ones.
 		GameObject Step(string name) => Part(name, root, false);
 
 		s.objGioiThieuArasa = Part("objGioiThieuArasa", root);
