@@ -379,8 +379,8 @@ public class BasePlay : MonoBehaviour
     public void AddItemHoTro(int _idItem, int _idNuoiMoc)
     {
         IEnumerable<NuoiMoc> nm = Common.ds.GeNuoiMocBonus(_idNuoiMoc);
-        DateTime _dateStart = DateTime.Parse(nm.ElementAt(0).DateStart);
-        DateTime _dateEnd = DateTime.Parse(nm.ElementAt(0).DateEnd);
+        DateTime _dateStart = DateTime.Parse(nm.ElementAt(0).DateStart, System.Globalization.CultureInfo.InvariantCulture);
+        DateTime _dateEnd = DateTime.Parse(nm.ElementAt(0).DateEnd, System.Globalization.CultureInfo.InvariantCulture);
         // This round-trips through a string, which drops sub-second precision so the value matches
         // the dates that were parsed from strings.
         DateTime _datenow = DateTime.Parse(DateTime.Now.ToString());

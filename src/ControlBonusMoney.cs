@@ -124,6 +124,7 @@ public class ControlBonusMoney{//Day login, BonusMoneyWatchAds, BonusCoin
             PlayerPrefs.SetInt("minute_ad",DateTime.Today.Minute);
             PlayerPrefs.SetInt("second_ad",DateTime.Today.Second);
             PlayerPrefs.SetInt("CGCPBMoney",Common.money);
+            PlayerPrefs.SetInt("coinWatchVideo",coin);
         }else{
             int year = PlayerPrefs.GetInt("year_ad");
             int month = PlayerPrefs.GetInt("month_ad");

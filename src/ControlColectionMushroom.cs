@@ -199,6 +199,7 @@ public class ControlColectionMushroom : MonoBehaviour
                         ControlSound.instance.PlaySoundButtonCancel();
                         dialogMushroomDetail.SetActive(false);
                         isShowDialog = false;
+                        listBoxMenu[0].enabled = true;
                     } else {
                         ControlSound.instance.PlaySoundButtonCancel();
                         Common.nameScene = "TitleScene";
@@ -412,7 +413,7 @@ public class ControlColectionMushroom : MonoBehaviour
         }
 
         // scroll menu
-        if (gesture.pickedObject == scrollMenu && !isShowDialog) {
+        if (gesture.pickedObject == scrollMenu && !isShowDialog && (canTouch || PlayerPrefs.GetInt("CGCPBTutorial") == 0)) {
             ControlSound.instance.PlaySoundButtonClickOther();
             // Touch and swipe stay off until MoveMenuDone, which restores them only once the
             // tutorial is done.

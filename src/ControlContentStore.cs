@@ -253,7 +253,7 @@ public class ControlContentStore : BasePlay {
                 listStringThoiGian.Add(tePr.TimeMinute);
             }
             // DateEnd must be a string DateTime.Parse can read, or this throws a FormatException.
-            listDateTime.Add(DateTime.Parse(tempNuoiMoc.DateEnd));
+            listDateTime.Add(DateTime.Parse(tempNuoiMoc.DateEnd, System.Globalization.CultureInfo.InvariantCulture));
         }
     }
     void On_TouchStart(Gesture gesture) {
@@ -545,18 +545,16 @@ public class ControlContentStore : BasePlay {
         ieDoTuongThich = Common.ds.GetDoTuongThich(Common.idRoom);
         int i = 0;
         foreach (DoTuongThich tempDotuongThich in ieDoTuongThich) {
-            // Same three bands as the face animation. Here i advances only when a band matches, so
-            // an out-of-band row shifts every later row's icon up one slot.
+            // Same three bands as the face animation. As there, i advances for every row, so an
+            // out-of-band row leaves its own slot unchanged.
             if (tempDotuongThich.PhanTramTuongThich >= 0 && tempDotuongThich.PhanTramTuongThich <= 30) {
                 listSprite[i].spriteId = 25;
-                i++;
             } else if (tempDotuongThich.PhanTramTuongThich >= 40 && tempDotuongThich.PhanTramTuongThich <= 60) {
                 listSprite[i].spriteId = 23;
-                i++;
             } else if (tempDotuongThich.PhanTramTuongThich >= 70 && tempDotuongThich.PhanTramTuongThich <= 100) {
                 listSprite[i].spriteId = 24;
-                i++;
             }
+            i++;
         }
     }
 

@@ -214,7 +214,7 @@ public class ControlDialog : BasePlay {
 			{
 				// A non-negative difference means the end time has passed; the item is then marked
 				// finished in the database.
-				TimeSpan checkTime = timenow.Subtract (DateTime.Parse (nm.DateEnd));
+				TimeSpan checkTime = timenow.Subtract (DateTime.Parse (nm.DateEnd, System.Globalization.CultureInfo.InvariantCulture));
 				string dauTru = "-";
 				bool checkFinish = checkTime.ToString ().Contains (dauTru);
 				if (!checkFinish) {

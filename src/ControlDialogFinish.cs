@@ -139,6 +139,7 @@ public class ControlDialogFinish : BasePlay {
 			Common.showDialog = false;
 			for (int i = 0; i < Common.listColliderRoom.Count; i++) {
 				Common.listColliderRoom [i].enabled = true;
+				Common.listColliderCoin [i].enabled = true;
 			}
 			gameObject.SetActive (false);
 

@@ -204,6 +204,8 @@ public class ControlDialogHotro : BasePlay {
 				Common.listColliderCoin [i].enabled = true;
 			}
 			Common.clickBarItem = false;
+			Common.showDialogItemHoTro = false;
+			Common.txtKLRoom.text = "エリアを選択して下さい";
 			gameObject.SetActive (false);
 		}
 	}

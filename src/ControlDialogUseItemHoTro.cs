@@ -139,8 +139,8 @@ public class ControlDialogUseItemHoTro : ControlDialog
             listTransfromUp[i].localPosition = listTransFromUp[i];
         }
 
-        SetTextDialog();
         listItemNotTap = new List<int>();
+        SetTextDialog();
     }
 
     private void OnDisable()
@@ -225,7 +225,7 @@ public class ControlDialogUseItemHoTro : ControlDialog
                             up = false;
                             down = true;
                         }
-                        else if (transformDiemKeo_sp.position.y == -1.43)
+                        else if (transformDiemKeo_sp.position.y == -1.43f)
                         {
                             up = true;
                             down = false;

@@ -74,8 +74,7 @@ public class ControlDialogXacNhan : BasePlay
     // Update is called once per frame
     void Update()
     {
-        // Escape does the same close as the exit button, except that it leaves the info text and
-        // its colour unchanged.
+        // Escape does the same close as the exit button.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             ControlSound.instance.PlaySoundButtonCancel();
@@ -97,8 +96,11 @@ public class ControlDialogXacNhan : BasePlay
                 Common.listColliderRoom[i].enabled = true;
                 Common.listColliderCoin[i].enabled = true;
             }
+            textInformation.text = saveText;
             gameObject.SetActive(false);
             Common.clickBarItem = false;
+            renTextInformation.material.color = new Color32(225, 225, 225, 255);
+            Common.txtKLRoom.text = "エリアを選択して下さい";
         }
     }
 

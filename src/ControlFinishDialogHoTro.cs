@@ -21,7 +21,10 @@ public class ControlFinishDialogHoTro : MonoBehaviour
                 Common.listColliderRoom[i].enabled = true;
                 Common.listColliderCoin[i].enabled = true;
             }
+            Common.txtKLRoom.text = "エリアを選択して下さい";
             Common.showDialog = false;
+            Common.showDialogItemHoTro = false;
+            Common.clickBarItem = false;
             gameObject.SetActive (false);
 		}
 	}

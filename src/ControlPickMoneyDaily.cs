@@ -42,7 +42,7 @@ public class ControlPickMoneyDaily:MonoBehaviour
         
 		// The string round trip drops fractional seconds.
 		dateNow = DateTime.Parse(DateTime.Now.ToString());
-        dateCSDL = DateTime.Parse(coinBonus.DateStart);
+        dateCSDL = DateTime.Parse(coinBonus.DateStart, System.Globalization.CultureInfo.InvariantCulture);
         span = dateNow.Subtract(dateCSDL);
         
         string days = "-";
@@ -55,7 +55,7 @@ public class ControlPickMoneyDaily:MonoBehaviour
             // at once.
             if ((dateNow.Year - dateCSDL.Year > 0 || dateNow.Month - dateCSDL.Month > 0 || span.Days > 0 || span.Hours > 9) && coinGet < 450) {
                     coinGet = 450;
-                    Common.ds.UpdateGetCoin(coinBonus.Id, coinGet);
+                    Common.ds.UpdateGetCoin(coinBonus.Id, coinGet - coinBonus.FirstGet);
 					ieCoinBonus = Common.ds.GetCoin(idViTri); 
 					coinBonus = ieCoinBonus.ElementAt(0); 
             } else {
@@ -67,7 +67,7 @@ public class ControlPickMoneyDaily:MonoBehaviour
                     // Written only when the total changes, about once an hour rather than every
                     // tick. The stored Coin excludes FirstGet.
                     if (coinGet != coinBonus.Coin + coinBonus.FirstGet) {
-                        Common.ds.UpdateGetCoin(coinBonus.Id, span.Hours * 50);
+                        Common.ds.UpdateGetCoin(coinBonus.Id, coinGet - coinBonus.FirstGet);
 						ieCoinBonus = Common.ds.GetCoin(idViTri); 
 						coinBonus = ieCoinBonus.ElementAt(0);
                     }

@@ -142,9 +142,9 @@ public class ControlRoom : BasePlay
         {			
 			foreach (NuoiMoc nuoiMoc in ieNuoiMoc) 
 			{
-                // DateEnd is parsed with the current culture, so it must be stored in a format
-                // that culture can read.
-                listDateTime.Add(DateTime.Parse(nuoiMoc.DateEnd));
+                // DateEnd is stored month first (MM/dd/yyyy) and read back that way, whatever the
+                // device's culture.
+                listDateTime.Add(DateTime.Parse(nuoiMoc.DateEnd, System.Globalization.CultureInfo.InvariantCulture));
                 ieItem = Common.ds.GetItem(nuoiMoc.IdItem);
 				foreach (Item item in ieItem) 
 				{					
@@ -552,7 +552,7 @@ public class ControlRoom : BasePlay
         {
             if(nuoiMoc.Status == 0)
             {
-                TimeSpan subTime = curTime.Subtract(DateTime.Parse(nuoiMoc.DateEnd));
+                TimeSpan subTime = curTime.Subtract(DateTime.Parse(nuoiMoc.DateEnd, System.Globalization.CultureInfo.InvariantCulture));
                 string contains = "-";
                 // A negative span prints a leading minus sign, so no "-" means the end time has
                 // been reached.

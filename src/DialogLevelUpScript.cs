@@ -43,7 +43,7 @@ public class DialogLevelUpScript : MonoBehaviour
 		var item = Common.ds.GetItem(Common.level);
 		imageItem.SetSprite(item.ElementAt(0).SpriteID);
 		string name = item.ElementAt(0).Name.ToString ().Replace("\n", string.Empty);
-		txtUnlock = txtUnlock + "コンビニで\n" + name + "\nが買えるようになりました。";
+		txtUnlock = "コンビニで\n" + name + "\nが買えるようになりました。";
 		// Money is granted through ControlBonusMoney. The amounts below are display text only and
 		// must be kept matched by hand.
 		_controlBonusMoney.BonusMoneyLevelUp ();

@@ -26,13 +26,14 @@ public class GmoAdBanner : MonoBehaviour {
 		string mediaID = string.Empty;
 		mediaID = "YOUR_SMAAD_BANNER_MEDIA_ID";
 		ad = SmaadNativeAdObserver.GetAd(mediaID, 2);
-		SmaadNativeAdObserver.SendImpression(mediaID, ad.AdId);
 		if(ad.AdId == string.Empty || ad.AdId == string.Empty || ad.AdId == null){
 			banner.SetActive(false);
 		}else{
+			SmaadNativeAdObserver.SendImpression(mediaID, ad.AdId);
 			banner.SetActive(true);
 			url = ad.ImageUrl;
-			// Only 320x50 ads are drawn; any other size triggers another fetch right away.
+			// Only 320x50 ads are drawn; any other size triggers another fetch on the next frame,
+			// from where the ten-second cycle starts over.
 			if(ad.SizeX == 320 && ad.SizeY == 50){
 				if(url == string.Empty || url == string.Empty || url == null){
 					banner.SetActive(false);
@@ -42,15 +43,16 @@ public class GmoAdBanner : MonoBehaviour {
 					// shorter than three characters throws here.
 					string disType = url.Substring(url.Length - 3, 3);
 					if(disType.Equals("gif")){
-						// GIF images are skipped by fetching again, which recurses with no limit
-						// while the network keeps returning GIFs or wrong sizes.
-						Ads();
+						// GIF images are skipped by fetching again on the next frame.
+						CancelInvoke("Ads");
+						InvokeRepeating("Ads", 0, 10);
 					}else{
 						StartCoroutine(LoadImageNormal(url));
 					}
 				}
 			}else{
-				Ads();
+				CancelInvoke("Ads");
+				InvokeRepeating("Ads", 0, 10);
 			}
 		}
 	}
@@ -80,6 +82,11 @@ public class GmoAdBanner : MonoBehaviour {
 	IEnumerator LoadImageNormal(string url) {
 		WWW www = new WWW(url);
 		yield return www;
+		// The previous banner's texture and sprite go before the new ones take their place.
+		if(img != null){
+			Destroy(gameObject.GetComponent<SpriteRenderer>().sprite);
+			Destroy(img);
+		}
 		img = www.texture;
 		Sprite sprite = Sprite.Create(img, new Rect(0.0f, 0.0f, img.width, img.height), Vector2.zero);
 		// Integer division: a 320x50 image gives 640/320 = 2 and 100/50 = 2, but any width above

@@ -83,12 +83,11 @@ public class NendInterstitialManagerScript : MonoBehaviour {
 	
 	public void OnClickInterstitialAd(System.Object sender, NendAdInterstitialClickEventArgs args) {
 		switch (args.ClickType) {
+		// The ad was closed without its Close button, e.g. with the back key.
 		case NendAdInterstitialClickType.UNEXECUTED_CLOSE:
-			break;
-			
 		// The Close button was pressed.
 		case NendAdInterstitialClickType.CLOSE:
-			// Only a close press moves on; opening the link keeps the ad on screen.
+			// Closing moves on; opening the link keeps the ad on screen.
 			Common.nameScene = "ResultScene";
 			Application.LoadLevel("Loading");
 			break;
@@ -102,15 +101,15 @@ public class NendInterstitialManagerScript : MonoBehaviour {
 		switch (args.ShowResult) {
 		case NendAdInterstitialShowResult.AD_IS_READY:
 			break;
-		case NendAdInterstitialShowResult.AD_NOT_READY:
-			break;
-		case NendAdInterstitialShowResult.AD_IS_EMPTY:
-			break;
-		case NendAdInterstitialShowResult.AD_IS_USELESS:
-			break;
 		case NendAdInterstitialShowResult.AD_SHOW_SUCCESS:
 			break;
+		// No ad shows: the player goes on to the result.
+		case NendAdInterstitialShowResult.AD_NOT_READY:
+		case NendAdInterstitialShowResult.AD_IS_EMPTY:
+		case NendAdInterstitialShowResult.AD_IS_USELESS:
 		case NendAdInterstitialShowResult.AD_SHOW_FAILED:
+			Common.nameScene = "ResultScene";
+			Application.LoadLevel("Loading");
 			break;
 		}
 	}

@@ -124,7 +124,7 @@ public class ResultScrollbarScript : MonoBehaviour
 		{
 			this.weight += this.listMushroomGetFilter[i].KhoiLuong;
 		}
-		// Keeps the heaviest entry for each Id. Sorted by Id, a heavier neighbour with the same Id
+		// Keeps the heaviest entry for each Id. Sorted by Id, a heavier entry with the same Id
 		// replaces the last kept entry, and equal weights are all kept. For Id 3 with weights 40
 		// then 55, only 55 stays. For 40 then 40, both stay.
 		this.listMax = new List<MushRoom>();
@@ -139,12 +139,12 @@ public class ResultScrollbarScript : MonoBehaviour
 			}
 			else if (list[j].Id == list[j - 1].Id)
 			{
-				if (list[j].KhoiLuong > list[j - 1].KhoiLuong)
+				if (list[j].KhoiLuong > this.listMax[this.listMax.Count - 1].KhoiLuong)
 				{
 					this.listMax.RemoveAt(this.listMax.Count - 1);
 					this.listMax.Add(list[j]);
 				}
-				else if (list[j].KhoiLuong == list[j - 1].KhoiLuong)
+				else if (list[j].KhoiLuong == this.listMax[this.listMax.Count - 1].KhoiLuong)
 				{
 					this.listMax.Add(list[j]);
 				}

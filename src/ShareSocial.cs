@@ -224,7 +224,7 @@ public class ShareSocial : MonoBehaviour
         try
         {
             using (var client = new System.Net.WebClient())
-                using (var stream = new System.Net.WebClient().OpenRead("http://www.google.com")) 
+                using (var stream = client.OpenRead("http://www.google.com")) 
                 {
                     return true;
                 }

@@ -56,8 +56,8 @@ public class StoreUnityAds : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Blocks the calling thread until the request opens or throws. Any exception counts as
-	/// offline.
+	/// Blocks the calling thread until the request opens or throws, so CheckConnection runs it off
+	/// the main thread. Any exception counts as offline.
 	/// </summary>
 	public static bool CheckForInternetConnection() {
 		try {
@@ -89,14 +89,22 @@ public class StoreUnityAds : MonoBehaviour {
 				}
 			}
 			
-			// This runs after the show attempt whatever its outcome. When offline it shows the
-			// notice and starts another hide timer.
-			if (CheckForInternetConnection () == false) {
-				noAds.SetActive(true);
-				
-				StartCoroutine(HideAds());
-			}
+			StartCoroutine (CheckConnection ());
 		}		
+	}
+
+	IEnumerator CheckConnection () {
+		var online = System.Threading.Tasks.Task.Run (() => CheckForInternetConnection ());
+		while (!online.IsCompleted) {
+			yield return null;
+		}
+		// This runs after the show attempt whatever its outcome. When offline it shows the
+		// notice and starts another hide timer.
+		if (online.Result == false) {
+			noAds.SetActive(true);
+			
+			StartCoroutine(HideAds());
+		}
 	}
 	
 	IEnumerator HideAds() {

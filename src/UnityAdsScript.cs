@@ -101,17 +101,28 @@ public class UnityAdsScript : MonoBehaviour {
 					}
 				}
 			
-				if (CheckForInternetConnection () == false) {
-					// When offline, input is re-enabled at once, and HideAds enables it again
-					// after 1 s.
-					scripControlResult.canTouch = true;
-
-					noAds.SetActive(true);
-				
-					StartCoroutine(HideAds());
-				}
+				StartCoroutine (CheckConnection ());
 			}
 		}		
+	}
+
+	/// <summary>
+	/// The connection check runs off the main thread, so the screen goes on while it waits.
+	/// </summary>
+	IEnumerator CheckConnection () {
+		var online = System.Threading.Tasks.Task.Run (() => CheckForInternetConnection ());
+		while (!online.IsCompleted) {
+			yield return null;
+		}
+		if (online.Result == false) {
+			// When offline, input is re-enabled as soon as the check answers, and HideAds
+			// enables it again after 1 s.
+			scripControlResult.canTouch = true;
+
+			noAds.SetActive(true);
+		
+			StartCoroutine(HideAds());
+		}
 	}
 	
 	IEnumerator HideAds() {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Net;
 using System.Net.NetworkInformation;
 
@@ -8,15 +9,20 @@ public class WebViewScript : MonoBehaviour
 	private WebViewCallbackTest m_callback;
 	private WebViewBehavior webview;
 	// Use this for initialization
-	void Start () 
+	IEnumerator Start () 
 	{
 		m_callback = new WebViewCallbackTest ();
 
 		webview = GetComponent<WebViewBehavior> ();
 
+		// The probe runs off the main thread, so the scene goes on while it waits.
+		var online = System.Threading.Tasks.Task.Run (() => HasConnection ());
+		while (!online.IsCompleted) {
+			yield return null;
+		}
 		// The margins, page load and callback are set up only when the probe succeeds. Offline,
 		// the view is hidden instead.
-		if (HasConnection ()) {
+		if (online.Result) {
 			if (webview != null) {
 				// On iPad the horizontal margins add half of the width left over beside a
 				// height-derived width, so the banner stays centred.

@@ -58,11 +58,11 @@ public class controDebug : MonoBehaviour
     {
         if (canTouch)
         {
-            canTouch = false;
             for (int i = 0; i < listBtnDebug.Count; i++)
             {
                 if (gesture.pickedObject == listBtnDebug[i])
                 {
+                    canTouch = false;
                     ControlSound.instance.PlaySoundButtonClickOther();
                     SetMoney(i);
                     // ResetTouch runs after the one-second punch, so taps during it are ignored.
@@ -85,8 +85,7 @@ public class controDebug : MonoBehaviour
         }
         else
         {
-            // Cancel only works while canTouch is false, that is just after another tap on the
-            // panel.
+            // Cancel only works while canTouch is false, that is during a button's punch.
             if (gesture.pickedObject == btnCancel)
             {
                 ControlSound.instance.PlaySoundButtonCancel();

@@ -104,7 +104,8 @@ namespace UnityEngine
 			{
 				if (b.destroyed || !b.live || b.started) continue;
 				b.started = true;
-				Send(b, "Start");
+				// A Start that returns IEnumerator runs as a coroutine, as Unity runs it.
+				if (Send(b, "Start") is IEnumerator routine) b.StartCoroutine(routine);
 			}
 			foreach (var b in behaviours.ToList())
 				if (!b.destroyed && b.live && b.started) Send(b, "Update");

@@ -62,17 +62,22 @@ public class BonusTests : PlayGame
 		NoErrors();
 	}
 
-	/// <summary>Job 13: a spot fills by 50 an hour plus its first 50, up to 450; a tap flies it into money after its delay.</summary>
+	/// <summary>
+	/// Job 13: a spot fills by 50 an hour plus its first 50, up to 450 (stored without the first
+	/// 50); a tap flies it into money after its delay. The stored dates are month first on a
+	/// device that reads dates day first.
+	/// </summary>
 	[Fact]
 	public void CoinsFillHourlyAndFlyIntoMoney()
 	{
+		DayFirst();
 		ToPlay();
 		Common.ds.UpdateNhatTien(1, DateTime.Now.AddHours(-3).AddMinutes(-1).ToString("MM/dd/yyyy H:mm:ss"));
 		Common.ds.UpdateNhatTien(2, DateTime.Now.AddHours(-9).AddMinutes(-1).ToString("MM/dd/yyyy H:mm:ss"));
-		Common.ds.UpdateNhatTien(3, DateTime.Now.AddDays(-2).ToString("MM/dd/yyyy H:mm:ss"));
+		Common.ds.UpdateNhatTien(3, new DateTime(DateTime.Now.Year - 1, 1, 13).ToString("MM/dd/yyyy H:mm:ss"));
 		Tap("buttonCanPhong");                  // back into the flat after the hours pass
 		Player.Wait(1f);
-		Assert.Equal(new[] { 150, 450, 450, 0, 0 }, Enumerable.Range(1, 5).Select(i => Coin(i).Coin));
+		Assert.Equal(new[] { 150, 400, 400, 0, 0 }, Enumerable.Range(1, 5).Select(i => Coin(i).Coin));
 
 		Tap("coin1");
 		Assert.Equal(500, Common.money);        // still flying

@@ -1,8 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -64,6 +68,7 @@ public abstract class Game : IDisposable
 		for (int i = 1; i <= 5; i++) Common.ds.CreateCoin(i, DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), 0);
 	}
 
+	protected static T Find<T>() where T : Component => Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
 	protected static GameObject Obj(string name) => Engine.Objects.First(o => o.name == name);
 	protected static string Text(string name) => Obj(name).GetComponent<TextMesh>().text;
 
@@ -71,8 +76,38 @@ public abstract class Game : IDisposable
 
 	protected void NoErrors() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
 
+	/// <summary>A device that reads dates day first (dd/MM/yyyy), for the rest of the test.</summary>
+	protected static void DayFirst()
+	{
+		var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		culture.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
+		CultureInfo.CurrentCulture = culture;
+	}
+
+	static readonly IWebProxy network = WebRequest.DefaultWebProxy;
+	TcpListener silent;
+
+	/// <summary>A slow network for the rest of the test: every web request goes to a local proxy that takes it and never answers.</summary>
+	protected void SlowNetwork()
+	{
+		silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)silent.LocalEndpoint).Port);
+	}
+
+	/// <summary>Runs what the player does and checks that it did not wait for the network (a web request waits 100 s).</summary>
+	protected static void Soon(Action action)
+	{
+		var clock = Stopwatch.StartNew();
+		action();
+		Assert.True(clock.Elapsed < TimeSpan.FromSeconds(20), "the screen waited " + clock.Elapsed + " for the network");
+	}
+
 	public void Dispose()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		silent?.Stop();
+		WebRequest.DefaultWebProxy = network;
 		Engine.Reset();
 		try { Directory.Delete(dataDir, true); } catch (IOException) { }
 	}

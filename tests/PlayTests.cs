@@ -79,6 +79,16 @@ public class PlayTests : PlayGame
 		Tap("objBtnOk");
 		Assert.Single(Rows(3));
 		Assert.Equal(8, Common.ds.GetItem(1).Single().HasItem);
+
+		// Cancel at the last step plants nothing and gives the coins their taps back.
+		Tap("menuBar/objBuyItem");
+		Tap("item0");
+		Tap("room4");
+		Tap("room4");
+		Tap("btnAccept");
+		Tap("objBtnCancel");
+		Assert.Empty(Rows(4));
+		Assert.NotNull(Player.Find("coin1"));
 		NoErrors();
 	}
 
@@ -121,10 +131,14 @@ public class PlayTests : PlayGame
 		NoErrors();
 	}
 
-	/// <summary>Job 10: the room dialog counts each row down; a finished row gets Status 1 and the ready marker shows.</summary>
+	/// <summary>
+	/// Job 10: the room dialog counts each row down; a finished row gets Status 1 and the ready
+	/// marker shows, on a device that reads dates day first.
+	/// </summary>
 	[Fact]
 	public void GrowingRowsCountDownAndFinish()
 	{
+		DayFirst();
 		ToPlay();
 		Common.ds.UpdateSoLuongItem(1, 2);
 		Plant("room1", 2);
@@ -133,7 +147,7 @@ public class PlayTests : PlayGame
 		Assert.Matches("00:(30:00|29:5[0-9])", Text("roomItemTime0"));
 		Assert.Equal("ベッド:4/20", Text("objTextKhoiLuong"));
 		Assert.False(Player.Tap("objBtnThuThap"));
-		Common.ds.UpdateDateEnd(Rows(1)[0].Id, DateTime.Now.AddMinutes(-1)); // half an hour passes for the first
+		Common.ds.UpdateDateEnd(Rows(1)[0].Id, new DateTime(DateTime.Now.Year - 1, 1, 13)); // the first finished long ago
 		Tap("dialogRoom/btnCancel");
 		Player.Wait(2f);
 		Assert.Equal(new[] { 1, 0 }, Rows(1).Select(r => r.Status));
@@ -199,6 +213,15 @@ public class PlayTests : PlayGame
 		Tap("room2");
 		Tap("dialogNoRow/objBtnOk");
 		Assert.Equal(1, Common.ds.GetItemSupport(1).Single().HasItem);
+		Tap("menuBar/objBuyItem");
+		Tap("objTap_2");
+		Tap("itemHoTro0");
+		Tap("room2");
+		Tap("room2");
+		Player.Escape();                      // the back key leaves the item bar's mode as OK does
+		Tap("menuBar");
+		Assert.True(Common.showMenu);
+		Tap("menuBar");
 
 		Tap("menuBar/objBuyItem");
 		Tap("objTap_2");

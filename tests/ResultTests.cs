@@ -100,14 +100,15 @@ public class ResultTests : Game
 		NoErrors();
 	}
 
-	/// <summary>Job 17: a finished video on the result screen adds 300 money, once.</summary>
+	/// <summary>Job 17: a finished video on the result screen adds 300 money, once; the tap does not wait on a slow network.</summary>
 	[Fact]
 	public void VideoRewardAddsThreeHundredOnce()
 	{
 		Start();
 		Harvest(0, (1, 36));
 		Open("ResultScene");
-		Tap("buttonAds");
+		SlowNetwork();
+		Soon(() => Tap("buttonAds"));
 		Player.Wait(3f);
 		Assert.Equal(300, Common.money);
 		Assert.Equal(300, PlayerPrefs.GetInt("CGCPBMoney"));
@@ -155,6 +156,10 @@ public class ResultTests : Game
 		Assert.Equal(-1.6f, row.position.x, 3);
 		Assert.Null(Player.Find("buttonPrevious"));
 
+		// The back key closes the detail too, and the menu's tab takes taps again.
+		Tap("Image");
+		Player.Escape();
+		Assert.False(Shows("textName:"));
 		Tap("scrollMenu");
 		Player.Wait(1f);
 		Tap("buttonGoTitle");

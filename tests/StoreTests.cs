@@ -137,7 +137,7 @@ public class StoreTests : Game
 		NoErrors();
 	}
 
-	/// <summary>Job 17 in the store: with too little money, a finished video adds 300 and closes the dialog.</summary>
+	/// <summary>Job 17 in the store: with too little money, a finished video adds 300 and closes the dialog; the tap does not wait on a slow network.</summary>
 	[Fact]
 	public void AFinishedVideoAddsThreeHundred()
 	{
@@ -145,7 +145,8 @@ public class StoreTests : Game
 		OpenStore(100);
 		Tap("listItem0");
 		Tap("objAccept");
-		Tap("buttonAds");
+		SlowNetwork();
+		Soon(() => Tap("buttonAds"));
 		Player.Wait(2f);
 		Money(400);
 		Assert.Null(Player.Find("btnBuyMoney"));

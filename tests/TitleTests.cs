@@ -5,7 +5,6 @@ using Xunit;
 
 public class TitleTests : Game
 {
-	static T Find<T>() where T : Component => Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
 	static bool BannerShown => Find<NendUnityPlugin.AD.NendAdBanner>().shown;
 	static float HelpX => Obj("helpContent").transform.position.x;
 	static int SupportItem5 => Common.ds.GetItemSupport(5).Single().HasItem;
